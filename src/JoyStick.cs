@@ -4,7 +4,7 @@ using UnityEngine;
 /// Drag joystick: the knob follows a finger or the mouse within radius of its start point and snaps
 /// back on release.
 /// </summary>
-public class ArcherJoyStick : MonoBehaviour {
+public class JoyStick : MonoBehaviour {
 
 	Vector3 oldPosition;
 	public float radius = 3f;

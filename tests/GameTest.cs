@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts on a reset engine, builds scenes with the example's builders and fails when a
+/// script threw.
+/// </summary>
+public abstract class GameTest : IDisposable {
+	protected GameTest() {
+		Host.Reset();
+		Host.Print = line => { };
+		Host.LevelLoaded = null;
+	}
+
+	public void Dispose() { Assert.Empty(Host.Errors); }
+
+	protected static GameObject O(string name) { return Scenes.Objects[name]; }
+
+	/// <summary>Saves the level, builds the scene and runs its first frame.</summary>
+	protected static void Open(string scene, int level = 1) {
+		PlayerPrefs.SetInt("Level", level);
+		Scenes.Build(scene);
+		Host.Step();
+	}
+
+	protected static void Click(string name) { Player.Click(O(name)); }
+
+	/// <summary>The gameplay scene at that level, after the briefing's Play.</summary>
+	protected static void Play(int level = 1) {
+		Open("GamePlay", level);
+		Click("PlayButton");
+	}
+
+	protected static bool Playing(string name, string clip) { return O(name).animation.IsPlaying(clip); }
+}
