@@ -117,6 +117,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 			if(BuletChek==0){
 
 				GameObject bull=(GameObject)Instantiate (bullet, other.collider.gameObject.transform.GetChild(0).position,other.collider.gameObject.transform.GetChild (0).rotation);
+				StartCoroutine (Bullet_Creator ());
 				
 			}
 			BuletChek=1;
@@ -226,6 +227,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 			if(BuletChek==0){
 				
 				GameObject bull=(GameObject)Instantiate (bullet, collision.collider.gameObject.transform.GetChild(0).position,collision.collider.gameObject.transform.GetChild (0).rotation);
+				StartCoroutine (Bullet_Creator ());
 					
 			}
 			BuletChek=1;
@@ -256,6 +258,9 @@ public class GorrilaCollisionScript : MonoBehaviour {
 			if(collision.collider.gameObject!=lastHitObject)
 			{
 				lastHitObject = collision.collider.gameObject;
+				GoatCollisionWithObjectType_(lastHitObject);
+				goatCollidedWithObjectType(lastHitObject.transform.parent.tag);
+				DisplayTextOnCollision();
 			}		
 		}
 		// Touching either named building part marks that the player has reached home.

@@ -26,9 +26,8 @@ public class HealthBar : MonoBehaviour {
 		timeBarValue = gameObject.transform.localScale.x;
 		Health_Increasing_Animals_bool = false;
 		lifeAndTimeBar = GameObject.Find ("life and time");
-		// The four slots are never filled in the shown code. Reading .name from an empty slot
-		// throws.
-		Health_Increasing_Animals  = new GameObject[4];
+		// The animals whose kill is asked for in turn: the scene's animals tagged "Enemy".
+		Health_Increasing_Animals  = GameObject.FindGameObjectsWithTag("Enemy");
 		i = 0;
 	}
 
