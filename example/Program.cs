@@ -15,7 +15,7 @@ using UnityEngine;
 public static class Player {
 	/// <summary>Where the object shows, through the enabled camera of highest depth that shows it.</summary>
 	public static Vector3 ScreenPoint(GameObject target) {
-		foreach (Camera cam in Scenes.Objects.Values.Where(g => g && g.activeInHierarchy && g.camera != null).Select(g => g.camera).Where(c => c.enabled).OrderByDescending(c => c.depth)) {
+		foreach (Camera cam in Host.SceneObjects.Where(g => g.activeInHierarchy && g.camera != null).Select(g => g.camera).Where(c => c.enabled).OrderByDescending(c => c.depth)) {
 			Vector3 p = cam.WorldToScreenPoint(target.transform.position);
 			if (p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height) return p;
 		}
@@ -110,20 +110,19 @@ static class Program {
 		foreach (IGrouping<string, string> said in heard.GroupBy(l => l)) Console.WriteLine("  " + said.Key + (said.Count() > 1 ? "  (x" + said.Count() + ")" : ""));
 		heard.Clear();
 		var now = new Dictionary<string, string>();
-		foreach (KeyValuePair<string, GameObject> named in Scenes.Objects) {
-			GameObject g = named.Value;
-			if (!g) continue;
-			now[named.Key + " shown"] = g.activeInHierarchy ? "yes" : "no";
-			if (g.camera != null) now[named.Key + " camera"] = g.camera.enabled ? "on" : "off";
-			if (g.GetComponent<TextMesh>() != null) now[named.Key + " text"] = "'" + g.GetComponent<TextMesh>().text.Replace("\n", " ") + "'";
-			if (g.animation != null) now[named.Key + " plays"] = Host.PlayingClips(g.animation);
-			if (g.GetComponent<DialogButton>() != null) now[named.Key + " button"] = g.GetComponent<DialogButton>().enabled && g.collider.enabled ? "on" : "off";
-			if (g.tag == "Enemy" || g.name == "Tiger") now[named.Key + " at"] = g.transform.position + " facing " + Math.Round(g.transform.rotation.eulerAngles.y) + "°";
+		foreach (GameObject g in Host.SceneObjects) {
+			now[g.name + " shown"] = g.activeInHierarchy ? "yes" : "no";
+			if (g.camera != null) now[g.name + " camera"] = g.camera.enabled ? "on" : "off";
+			if (g.GetComponent<TextMesh>() != null) now[g.name + " text"] = "'" + g.GetComponent<TextMesh>().text.Replace("\n", " ") + "'";
+			if (g.animation != null) now[g.name + " plays"] = Host.PlayingClips(g.animation);
+			if (g.GetComponent<DialogButton>() != null) now[g.name + " button"] = g.GetComponent<DialogButton>().enabled && g.collider.enabled ? "on" : "off";
+			if (g.tag == "Enemy" || g.name == "Tiger") now[g.name + " at"] = g.transform.position + " facing " + Math.Round(g.transform.rotation.eulerAngles.y) + "°";
 		}
 		foreach (KeyValuePair<string, string> fact in now) {
 			string before;
 			if (seen.Count > 0 && (!seen.TryGetValue(fact.Key, out before) || before != fact.Value)) Console.WriteLine("  " + fact.Key + ": " + (before ?? "-") + " -> " + fact.Value);
 		}
+		foreach (string gone in seen.Keys.Where(k => k.EndsWith(" shown") && !now.ContainsKey(k))) Console.WriteLine("  " + gone.Replace(" shown", "") + ": gone");
 		seen = now;
 	}
 }

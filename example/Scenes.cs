@@ -5,12 +5,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes {
-	/// <summary>Every object the builders made, by name, active or not.</summary>
-	public static readonly Dictionary<string, GameObject> Objects = new Dictionary<string, GameObject>();
-
 	/// <summary>Builds the named scene; false when the game has no builder for it here.</summary>
 	public static bool Build(string level) {
-		Objects.Clear();
 		switch (level) {
 		case "ViewScene": Intro(); return true;
 		case "Tutorial": Tutorial(); return true;
@@ -27,7 +23,6 @@ public static class Scenes {
 		if (parent != null) g.transform.SetParent(parent.transform, false);
 		g.transform.localPosition = new Vector3(x, y, z);
 		g.SetActive(active);
-		Objects[name] = g;
 		return g;
 	}
 
@@ -58,11 +53,11 @@ public static class Scenes {
 	}
 
 	/// <summary>The camera that shows the buttons and texts, in front of everything else.</summary>
-	static GameObject Hud() {
+	static GameObject UiCamera() {
 		Camera ui = Cam("UICamera", 0, 1000, -10, true, null);
 		ui.orthographic = true;
 		ui.depth = 10;
-		return Make("HUD", null, 0, 1000, 0);
+		return ui.gameObject;
 	}
 
 	static Animation Animated(GameObject g, string clip = null, params string[] loops) {
@@ -133,7 +128,7 @@ public static class Scenes {
 
 	/// <summary>The tutorial: touch points and buttons lead the archer through a run, the aim view and a shot.</summary>
 	static void Tutorial() {
-		GameObject hud = Hud(), uiCamera = Objects["UICamera"];
+		GameObject uiCamera = UiCamera(), hud = Make("HUD", null, 0, 1000, 0);
 		Camera main = Cam("Main Camera", 0, 3, -8, true), archerCamera = Cam("ArcherCamera", 0, 2, -2, false);
 		GameObject gameplayHud = Make("GameplayHUD", hud);
 		GameObject aimAttack = Solid("AimAttackButton", gameplayHud, 6.5f, -1);
@@ -145,8 +140,7 @@ public static class Scenes {
 		GameObject bowTouch = Solid("BowTouch", tutorial, 1.5f, -4, 0, null, null, false);
 		GameObject joyTouch = Solid("JoystickTutTouch", tutorial, 0, -4, 0, null, null, false);
 		Solid("SkipText", tutorial, 6.5f, 4).AddComponent<Skip_Text>().loading = Make("Loading", hud, 0, 0, 0, null, null, false);
-		GameObject area = Make("JoystickArea", hud, -5.5f, -3);
-		Stick("Joystick", area, uiCamera);
+		GameObject joystick = Stick("Joystick", Make("JoystickArea", hud, -5.5f, -3), uiCamera).gameObject;
 
 		TutorialScript script = Make("TutorialManager").AddComponent<TutorialScript>();
 		script.cameraObject = uiCamera;
@@ -160,7 +154,7 @@ public static class Scenes {
 		TutorailPlayerScript player = archer.AddComponent<TutorailPlayerScript>();
 		player.AimAttckButton = aim;
 		player.AimBtuuon = aim;
-		player.Joystick = Objects["Joystick"];
+		player.Joystick = joystick;
 		Solid("ObjectivePoint-1x", null, 0, 0, 9, null, null, true, true);
 		Animated(Solid("Hunter", null, 0, 0, 25, "hunt"));
 		GameObject arrow = Prefab(Solid("TutorialArrow"));
@@ -189,7 +183,7 @@ public static class Scenes {
 
 	/// <summary>The gameplay scene: the archer, its controls and HUD, the animals and the enemies.</summary>
 	static void GamePlay() {
-		GameObject hud = Hud(), uiCamera = Objects["UICamera"];
+		GameObject uiCamera = UiCamera(), hud = Make("HUD", null, 0, 1000, 0);
 		Camera main = Cam("Main Camera", 0, 3, -8, true), archerCamera = Cam("ArcherCamera", 0, 2, -2, false);
 		Camera cam2 = Cam("Cam2", 5, 5, -5, false), animatedCam = Cam("AnimatedCam", -5, 5, -5, false);
 		GameObject mapCamera = Make("MapCamera", null, 0, 50, 0, null, null, false);
@@ -219,11 +213,8 @@ public static class Scenes {
 		GameObject pauseButton = Button("PauseButton", hud, 6.5f, 4);
 		GameObject helpButton = Button("HelpButton", hud, 5, 4);
 		GameObject pauseDialog = Make("PauseDialog", hud, 0, 0, 0, null, null, false);
-		Button("ResumeButton", pauseDialog, -2, 0);
-		Button("RestartButton", pauseDialog, 0, 0);
-		Button("MainMenuButton", pauseDialog, 2, 0);
-		GameObject objectiveDialog = Make("ObjectiveDialog", hud);
-		Button("PlayButton", objectiveDialog, 0, -2);
+		GameObject resume = Button("ResumeButton", pauseDialog, -2, 0), restart = Button("RestartButton", pauseDialog, 0, 0), mainMenu = Button("MainMenuButton", pauseDialog, 2, 0);
+		GameObject objectiveDialog = Make("ObjectiveDialog", hud), play = Button("PlayButton", objectiveDialog, 0, -2);
 		GameObject aimAttack = Button("AimAttackButton", hud, 6.5f, -1, false);
 		GameObject jump = Button("JumpButton", hud, 6.5f, -2.5f);
 		GameObject bow = Button("BowButton", hud, 5, -2.5f, false);
@@ -271,7 +262,7 @@ public static class Scenes {
 		// The world
 		GameObject obstacles = Make("Obstacles", null, 0, 0, 0, "hipo");
 		Solid("Coffin_Box", obstacles, 0, 0, 6, "Hurdle", "ShipsLayer");
-		Solid("mapPlace", null, -5, 0, -5, "mapPlace", null, true, true);
+		GameObject mapPlace = Solid("mapPlace", null, -5, 0, -5, "mapPlace", null, true, true);
 		Solid("Entry Stair", null, 20, 0, -10);
 		Solid("Water", null, -10, 0, -10, "water", null, true, true);
 		Solid("Slide", null, 10, 0, -10, "slide", null, true, true);
@@ -416,10 +407,10 @@ public static class Scenes {
 		game.pauseDialouge = pauseDialog;
 		game.camera = main.gameObject;
 		game.mapCamera = mapCamera;
-		game.mapPlace = Objects["mapPlace"];
-		game.restartButton = Objects["RestartButton"];
-		game.resumeButton = Objects["ResumeButton"];
-		game.mainMenuButton = Objects["MainMenuButton"];
+		game.mapPlace = mapPlace;
+		game.restartButton = restart;
+		game.resumeButton = resume;
+		game.mainMenuButton = mainMenu;
 		game.AimAttackButton = aimAttack;
 		game.JumpButton = jump;
 		game.BowButton = bow;
@@ -442,7 +433,7 @@ public static class Scenes {
 		objectives.Fox = icons["FoxIcon"];
 		objectives.Lion = icons["LionIcon"];
 		objectives.Ape = icons["ApeIcon"];
-		objectives.playButton = Objects["PlayButton"];
+		objectives.playButton = play;
 		objectives.AimButton = aimAttack;
 		objectives.mapCamera = mapCamera;
 		objectives.objectivesDialouge = objectiveDialog;

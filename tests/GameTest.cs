@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +18,8 @@ public abstract class GameTest : IDisposable {
 
 	public void Dispose() { Assert.Empty(Host.Errors); }
 
-	protected static GameObject O(string name) { return Scenes.Objects[name]; }
+	/// <summary>The scene's object of that name, active or not.</summary>
+	protected static GameObject O(string name) { return Host.SceneObjects.First(g => g.name == name); }
 
 	/// <summary>Saves the level, builds the scene and runs its first frame.</summary>
 	protected static void Open(string scene, int level = 1) {

@@ -92,6 +92,9 @@ namespace UnityEngine {
 			Print(call);
 		}
 
+		/// <summary>The scene's objects, active or not, in the order they were made; no prefabs.</summary>
+		public static IEnumerable<GameObject> SceneObjects { get { return objects.Where(g => !g.prefab).ToList(); } }
+
 		/// <summary>The names of the clips the animation is playing.</summary>
 		public static string PlayingClips(Animation animation) { return animation.Playing; }
 
