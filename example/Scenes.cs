@@ -135,7 +135,8 @@ public static class Scenes {
 		GameObject tutorial = Make("Tutorial", hud);
 		GameObject aim = Button("AimButton", tutorial, 6.5f, -2.5f);
 		GameObject bow = Button("BowButton", tutorial, 5, -2.5f, false);
-		GameObject joystickTouch = Button("JoystickTouch", tutorial, -5.5f, -1);
+		GameObject joystickButton = Button("JoystickButton", tutorial, -4, -1);
+		Solid("JoystickTouch", tutorial, -5.5f, -1);
 		Solid("AimTouch", tutorial, 3, -4);
 		GameObject bowTouch = Solid("BowTouch", tutorial, 1.5f, -4, 0, null, null, false);
 		GameObject joyTouch = Solid("JoystickTutTouch", tutorial, 0, -4, 0, null, null, false);
@@ -172,7 +173,7 @@ public static class Scenes {
 		t.BowBtn = bow;
 		t.BowBtn1 = Make("BowButtonHint", tutorial, 5, -1);
 		t.jumpBtn = Solid("JumpButton", gameplayHud, 5, -1);
-		t.JoystickTouchBtn = joystickTouch;
+		t.JoystickTouchBtn = joystickButton;
 		t.ObjectiveScreen = Make("ObjectiveScreen", hud, 0, 0, 0, null, null, false);
 		t.joystickText = Text("JoystickText", tutorial, -5, 1);
 		t.AimButtonText = Text("AimButtonText", tutorial, 5, 1);

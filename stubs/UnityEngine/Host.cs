@@ -69,7 +69,7 @@ namespace UnityEngine {
 		public static void SetPlatform(RuntimePlatform platform) { Application.platform = platform; }
 
 		/// <summary>Keeps the object and its children out of the scene, as a prefab to copy.</summary>
-		public static void MarkPrefab(GameObject prefab) { foreach (GameObject g in Tree(prefab)) g.prefab = true; }
+		public static void MarkPrefab(GameObject prefab) { prefab.markedPrefab = true; }
 
 		public static void PressKey(KeyCode key) { nextKeys.Add(key); }
 		public static void MouseDown(Vector3 position) { mousePosition = position; nextDown = mouseHeld = true; }

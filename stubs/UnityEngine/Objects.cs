@@ -48,7 +48,9 @@ namespace UnityEngine {
 
 	public sealed class GameObject : Object {
 		internal readonly List<Component> components = new List<Component>();
-		internal bool prefab;
+		internal bool markedPrefab;
+		/// <summary>Marked by the host, or a child of one that is: out of the scene.</summary>
+		internal bool prefab { get { return markedPrefab || transform.parent != null && transform.parent.gameObject.prefab; } }
 		bool active = true;
 		public string tag = "Untagged";
 		public int layer;
