@@ -3,16 +3,6 @@ using Xunit;
 
 /// <summary>Jobs 8 and 9: what the archer runs into.</summary>
 public class CollisionTests : GameTest {
-	static GameObject Archer { get { return O("archer_LOD1"); } }
-
-	static void AssertGameOverAfter(float seconds) {
-		Host.Run(seconds - 0.1f);
-		Assert.Empty(Host.Loads);
-		Host.Run(0.2f);
-		Assert.Equal("over", PlayerPrefs.GetString("GameOver"));
-		Assert.Equal(new[] { "Game Over" }, Host.Loads);
-	}
-
 	[Fact]
 	public void NewHurdleHitPlaysSoundsScoresAndPopsUp() {
 		Play();

@@ -36,5 +36,16 @@ public abstract class GameTest : IDisposable {
 		Click("PlayButton");
 	}
 
+	protected static GameObject Archer { get { return O("archer_LOD1"); } }
+
+	/// <summary>Game Over with "over" comes after that many seconds, not before.</summary>
+	protected static void AssertGameOverAfter(float seconds) {
+		Host.Run(seconds - 0.1f);
+		Assert.Empty(Host.Loads);
+		Host.Run(0.2f);
+		Assert.Equal("over", PlayerPrefs.GetString("GameOver"));
+		Assert.Equal(new[] { "Game Over" }, Host.Loads);
+	}
+
 	protected static bool Playing(string name, string clip) { return O(name).animation.IsPlaying(clip); }
 }

@@ -131,6 +131,8 @@ namespace UnityEngine {
 		public WrapMode wrapMode;
 		internal float time;
 		internal bool playing;
+		internal bool fading;
+		internal float fadeLeft;
 	}
 
 	/// <summary>
@@ -156,15 +158,26 @@ namespace UnityEngine {
 
 		/// <summary>A clip already playing goes on without rewinding, as in Unity.</summary>
 		public bool Play(string name) {
-			AnimationState s = this[name];
-			foreach (AnimationState other in states.Values) if (other != s) other.playing = false;
-			if (!s.playing) s.time = 0;
-			s.playing = true;
+			foreach (AnimationState other in states.Values) if (other.name != name) other.playing = false;
+			Start(this[name]);
 			return true;
 		}
 
+		void Start(AnimationState s) {
+			if (!s.playing) s.time = 0;
+			s.playing = true;
+			s.fading = false;
+		}
+
 		public bool Play() { return clip != null && Play(clip.name); }
-		public void CrossFade(string name) { Play(name); }
+		/// <summary>Starts the clip; the others go on for the 0.3 s of the fade, then stop.</summary>
+		public void CrossFade(string name) {
+			foreach (AnimationState other in states.Values.Where(s => s.name != name && s.playing && !s.fading)) {
+				other.fading = true;
+				other.fadeLeft = 0.3f;
+			}
+			Start(this[name]);
+		}
 
 		public AnimationState PlayQueued(string name, QueueMode mode) {
 			if (mode == QueueMode.PlayNow) {
@@ -183,6 +196,7 @@ namespace UnityEngine {
 		internal void Advance(float deltaTime) {
 			foreach (AnimationState s in states.Values.Where(s => s.playing)) {
 				s.time += deltaTime * Math.Abs(s.speed);
+				if (s.fading && (s.fadeLeft -= deltaTime) <= 0) s.playing = false;
 				if (s.wrapMode != WrapMode.Loop && s.wrapMode != WrapMode.PingPong && s.time >= s.length) s.playing = false;
 			}
 			if (!isPlaying && queued.Count > 0) {
