@@ -22,7 +22,7 @@ public class ArcherTests : GameTest {
 	[Fact]
 	public void JumpButtonAndJumpKeyJump() {
 		Play();
-		Rigidbody body = O("archer_LOD1").rigidbody;
+		Rigidbody body = Archer.rigidbody;
 		Click("JumpButton");
 		Assert.True(Playing("archer_LOD1", "jump"));
 		float once = body.velocity.y;
@@ -88,11 +88,9 @@ public class ArcherTests : GameTest {
 	public void BowShotKillsAndScoresAfterTheTutorial() {
 		PlayerPrefs.SetInt("tutorial", 1);
 		Play();
-		Click("AimAttackButton");
-		Click("BowButton");
-		Assert.Contains("BowSound", O("archer_LOD1").audio.played);
+		GameObject arrow = Shoot();
+		Assert.Contains("BowSound", Archer.audio.played);
 		Assert.False(O("BowButton").collider.enabled);
-		GameObject arrow = O("Arrow(Clone)");
 		Host.Hit(arrow, O("LION"));
 		Assert.True(Playing("LION", "death"));
 		Assert.Equal("Untagged", O("LION").tag);
@@ -108,9 +106,7 @@ public class ArcherTests : GameTest {
 	public void ArrowCountsEachKindOfTarget() {
 		PlayerPrefs.SetInt("tutorial", 1);
 		Play();
-		Click("AimAttackButton");
-		Click("BowButton");
-		GameObject arrow = O("Arrow(Clone)");
+		GameObject arrow = Shoot();
 		Host.Hit(arrow, O("Gorilla"));
 		Host.Hit(arrow, O("Fox"));
 		Host.Hit(arrow, O("Hunter"));
@@ -127,9 +123,7 @@ public class ArcherTests : GameTest {
 	[Fact]
 	public void HunterHitBeforeTheTutorialIsDoneEndsIt() {
 		Play();
-		Click("AimAttackButton");
-		Click("BowButton");
-		Host.Hit(O("Arrow(Clone)"), O("Hunter"));
+		Host.Hit(Shoot(), O("Hunter"));
 		Assert.True(Playing("Hunter", "Daying_on_belt"));
 		Assert.Equal(0, PlayerPrefs.GetInt("newscoreValue"));
 		Assert.Equal(0, NewObjeciveScript.totalSoldierCount);

@@ -24,9 +24,7 @@ public class EnemyTests : GameTest {
 	[Fact]
 	public void BowHitKillsTheNinja() {
 		Play();
-		Click("AimAttackButton");
-		Click("BowButton");
-		Host.Hit(O("EnemyNinja"), O("Arrow(Clone)"));
+		Host.Hit(O("EnemyNinja"), Shoot());
 		Assert.True(Playing("EnemyNinja", "S_Die_fall_backward"));
 		Assert.Equal(1, NewObjeciveScript.totalNinjaCount);
 		Assert.False(O("EnemyNinja").GetComponent<ENinjaScript>().enabled || O("EnemySword").activeSelf);

@@ -36,6 +36,13 @@ public abstract class GameTest : IDisposable {
 		Click("PlayButton");
 	}
 
+	/// <summary>Switches to the aiming view and fires the bow; the arrow.</summary>
+	protected static GameObject Shoot() {
+		Click("AimAttackButton");
+		Click("BowButton");
+		return O("Arrow(Clone)");
+	}
+
 	protected static GameObject Archer { get { return O("archer_LOD1"); } }
 
 	/// <summary>Game Over with "over" comes after that many seconds, not before.</summary>
