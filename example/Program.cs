@@ -118,6 +118,7 @@ static class Program {
 			if (g.GetComponent<DialogButton>() != null) now[g.name + " button"] = g.GetComponent<DialogButton>().enabled && g.collider.enabled ? "on" : "off";
 			if (g.tag == "Enemy" || g.name == "Tiger") now[g.name + " at"] = g.transform.position + " facing " + Math.Round(g.transform.rotation.eulerAngles.y) + "°";
 		}
+		now["GUI draws"] = string.Join(", ", GUI.drawn.Select(d => d.Value.name + " " + Math.Round(d.Key.x) + "," + Math.Round(d.Key.y) + " " + Math.Round(d.Key.width) + "x" + Math.Round(d.Key.height)));
 		foreach (KeyValuePair<string, string> fact in now) {
 			string before;
 			if (seen.Count > 0 && (!seen.TryGetValue(fact.Key, out before) || before != fact.Value)) Console.WriteLine("  " + fact.Key + ": " + (before ?? "-") + " -> " + fact.Value);
