@@ -8,12 +8,12 @@ using System.Linq;
 
 namespace UnityEngine {
 
-	public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, A }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Space, Escape, UpArrow, DownArrow, A }
+	public enum TouchPhase { Began, Moved, Ended }
 	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum QueueMode { CompleteOthers, PlayNow }
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Default, Once, Loop }
 
 	public class Camera : Behaviour {
 		public float depth;
@@ -197,7 +197,7 @@ namespace UnityEngine {
 			foreach (AnimationState s in states.Values.Where(s => s.playing)) {
 				s.time += deltaTime * Math.Abs(s.speed);
 				if (s.fading && (s.fadeLeft -= deltaTime) <= 0) s.playing = false;
-				if (s.wrapMode != WrapMode.Loop && s.wrapMode != WrapMode.PingPong && s.time >= s.length) s.playing = false;
+				if (s.wrapMode != WrapMode.Loop && s.time >= s.length) s.playing = false;
 			}
 			if (!isPlaying && queued.Count > 0) {
 				Play(queued[0]);
