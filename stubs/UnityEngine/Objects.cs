@@ -157,7 +157,8 @@ namespace UnityEngine {
 		public bool enabled {
 			get { return isEnabled; }
 			set {
-				List<Behaviour> live = Host.Live(gameObject).Where(b => b == this).ToList();
+				var live = new List<Behaviour>();
+				if (Running) live.Add(this);
 				isEnabled = value;
 				Host.Disabled(live);
 			}
