@@ -91,8 +91,8 @@ static class Program {
 			break;
 		case "drag": Player.Drag(Find(words[1]), Number(words[2]), Number(words[3])); break;
 		case "release": Player.Release(); break;
-		case "hit": Host.Hit(Find(words[1]), Find(words[2])); break;
-		case "leave": Host.Leave(Find(words[1]), Find(words[2])); break;
+		case "hit": Host.Hit(Body(words[1]), Body(words[2])); break;
+		case "leave": Host.Leave(Body(words[1]), Body(words[2])); break;
 		default: throw new InvalidOperationException("commands: wait SECONDS | click NAME | key KEYCODE | drag NAME DX DY | release | hit NAME OTHER | leave NAME OTHER");
 		}
 	}
@@ -102,6 +102,12 @@ static class Program {
 	static GameObject Find(string name) {
 		GameObject g = GameObject.Find(name);
 		if (g == null) throw new InvalidOperationException("no active object named " + name);
+		return g;
+	}
+
+	static GameObject Body(string name) {
+		GameObject g = Find(name);
+		if (g.collider == null) throw new InvalidOperationException(name + " has no collider");
 		return g;
 	}
 

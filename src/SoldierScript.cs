@@ -24,12 +24,13 @@ public class SoldierScript : MonoBehaviour {
 	void Start () {
 		BeetAnimationButton.GetComponent<DialogButton>().TouchDown_Click_Event+= BeetAnimationButtonAction;
 		soldierHitCounts = 0;
+		a = 0;
 
 	}
 	void BeetAnimationButtonAction(GameObject obj)
 	{
 		// A is static and shared. After one kill sets it to 1, every soldier ignores further
-		// presses.
+		// presses until the next scene load clears it in Start.
 		if (SoldierScript.a == 0) {
 			
 			pressed = true;

@@ -75,7 +75,7 @@ public class Soldier_Fire : MonoBehaviour {
 			chek = 1;
 		
 		Wolf_.animation.Play("2LegsDeath");
-		// Delay2 sets the time scale back to 1 as soon as it starts, before its first yield.
+		// Slow motion for the shot. Delay2 sets the time scale back to 1 after its 2 second wait.
 		Time.timeScale = 0.7f;
 		Destroy(bulet, 1);
 		StartCoroutine(Delay2());
@@ -85,8 +85,8 @@ public class Soldier_Fire : MonoBehaviour {
 
 	IEnumerator Delay2()
 	{
-		Time.timeScale = 1;
 		yield return new WaitForSeconds(2);
+		Time.timeScale = 1;
 		// Saved before the load so the next scene can read the flag.
 		PlayerPrefs.SetString ("GameOver","over");
 		PlayerPrefs.Save ();

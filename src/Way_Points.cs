@@ -98,10 +98,9 @@ public class Way_Points : MonoBehaviour {
 			objectToMoveTowards = path.nodes[currentNodeIndex ];
 		}
 		//for circular paths
-		if( path.isCircular && (path.nodes.Length-1) == currentNodeIndex ){
+		if( path.isCircular && (path.nodes.Length-1) == currentNodeIndex && (transform.position - path.nodes[ currentNodeIndex ].transform.position ).magnitude < 2f ){
 			
-			// On circular paths, reaching the last index wraps to node 0 in the same call, without
-			// first coming within 2 units of the last node.
+			// On circular paths, coming within 2 units of the last node wraps to node 0.
 			currentNodeIndex = 0;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 			currentNodeTrasform = path.nodes[ currentNodeIndex ];

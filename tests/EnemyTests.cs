@@ -84,8 +84,7 @@ public class EnemyTests : GameTest {
 	}
 
 	[Fact]
-	public void KillButtonKillsTheSoldierInSlowMotionOnce() {
-		SoldierScript.a = 0;
+	public void KillButtonKillsTheSoldierInSlowMotionOnceAScene() {
 		Play();
 		Click("KillButton");
 		Assert.Equal(0.4f, Time.timeScale);
@@ -102,6 +101,14 @@ public class EnemyTests : GameTest {
 		Click("KillButton");
 		Assert.Equal(1, NewObjeciveScript.totalSoldierCount);
 		Assert.Equal(15, PlayerPrefs.GetInt("scoreValue"));
+
+		Click("PauseButton");
+		Click("RestartButton");
+		Assert.Equal(new[] { "GamePlay" }, Host.Loads);
+		Play();
+		Click("KillButton");
+		Assert.True(Playing("Soldier", "Daying_on_belt"));
+		Assert.Equal("1/2", O("SoldierIconLabel").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]
@@ -114,6 +121,7 @@ public class EnemyTests : GameTest {
 		Assert.True(Playing("Wolf", "2LegsDeath") && Playing("SoldierFire", "FireReady_squat"));
 		Assert.Contains("gunShot", O("SoldierFire").audio.played);
 		Assert.False(O("Tiger").GetComponent<Gorrila>().enabled);
-		AssertGameOverAfter(2);
+		Assert.Equal(0.7f, Time.timeScale);
+		AssertGameOverAfter(2 / 0.7f - 0.1f);
 	}
 }

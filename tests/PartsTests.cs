@@ -14,6 +14,10 @@ public class PartsTests : GameTest {
 		Assert.Equal(O("LIONNode1").transform, lion.objectToMoveTowards);
 		O("LION").transform.position = O("LIONNode1").transform.position;
 		Host.Step();
+		Assert.Equal(2, lion.currentNodeIndex);
+		Assert.Equal(O("LIONNode2").transform, lion.objectToMoveTowards);
+		O("LION").transform.position = O("LIONNode2").transform.position;
+		Host.Step();
 		Assert.Equal(0, lion.currentNodeIndex);
 		Assert.Equal(O("LIONNode0").transform, lion.objectToMoveTowards);
 
