@@ -82,6 +82,8 @@ public static class Scenes {
 		Way_Points w = g.AddComponent<Way_Points>();
 		w.path = path;
 		w.objectToMoveTowards = path.nodes[0];
+		// Start sets the walker on its target node and walking.
+		w.isCustomStart = true;
 		w.speed = 2;
 		w.turnSpeed = 2;
 		return w;

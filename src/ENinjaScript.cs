@@ -57,16 +57,15 @@ public class ENinjaScript : MonoBehaviour {
 
 	void Update () 
 	{	
-		 // Only an enemy within 12 units of the player is found, so the 30-unit check below is
-		 // limited to 12 in practice.
+		 // The enemy acts only while an enemy is within 12 units of the player; its own distance
+		 // then picks the close attack or the throw.
 		 Collider[] Hitcolliders = Physics.OverlapSphere(PlayerNinja.transform.position, 12, enemyLayer);
 		    if (Hitcolliders.Length > 0) 
 		    {
 		        for (var i = 0; i < Hitcolliders.Length; i ++) 
 		        {
-		            // Distance always uses the first hit, so each pass of the loop gives the same
-		            // value.
-		            float dist = Vector3.Distance(Hitcolliders[0].gameObject.transform.position, PlayerNinja.transform.position);
+		            // Each enemy measures its own distance to the player.
+		            float dist = Vector3.Distance(gameObject.transform.position, PlayerNinja.transform.position);
 
 					// "Untagged" marks a dead fighter on either side, so no attack starts after a
 					// death.

@@ -262,11 +262,12 @@ public class GamePlay : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Controls are hidden and the collider disabled on every call, but the dialog and the paused
-	/// flag are set only on level 0 or when objective_chek is 1. In other cases the game stays
-	/// unpaused with its controls hidden.
+	/// Pauses on level 0 or when objective_chek is 1; while the briefing is shown on another level
+	/// it does nothing.
 	/// </summary>
 	private	void pauseGame(){
+		if(PlayerPrefs.GetInt("Level") != 0 && NewObjeciveScript.objective_chek != 1)
+			return;
 		if(ArcherCameraSwitch)
 		{
 			joyStickArea.SetActive(false);
@@ -320,13 +321,13 @@ public class GamePlay : MonoBehaviour {
 		goat.GetComponent<BoxCollider>().enabled = true;
 		ENinjaScript.pausCheck = false;
 		AimAttackButton.SetActive(true);
-		if(PlayerPrefs.GetInt("mapPlace",0) ==1)
+		if(PlayerPrefs.GetInt("mapPlace",0) ==1 && ArcherCameraSwitch)
 		{
 			mapCamera.SetActive(true);
 		}
 		time_chek = 0;
 		JoyStick joyStickObject =joyStick.GetComponent<JoyStick>();
-		joyStickObject.joystickEnabled = true;
+		joyStickObject.joystickEnabled = ArcherCameraSwitch;
 		pauseDialouge.SetActive(false);
 		gamePaused = false;
 		pauseButton.SetActive(true);
@@ -443,12 +444,13 @@ public class GamePlay : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Re-enables the collider and clears the pause flag before the reload, because
-	/// ENinjaScript.pausCheck is static and survives the scene change.
+	/// Re-enables the collider, clears the pause flag and restores normal time before the reload,
+	/// because ENinjaScript.pausCheck and Time.timeScale survive the scene change.
 	/// </summary>
 	private	void restartButtonAction(GameObject obj){
 		goat.GetComponent<BoxCollider>().enabled = true;
 		ENinjaScript.pausCheck = false;
+		Time.timeScale = 1;
 		Application.LoadLevel("GamePlay");
 	}
 	
@@ -461,6 +463,7 @@ public class GamePlay : MonoBehaviour {
 	private	void mainMenuButtonAction(GameObject obj){
 		goat.GetComponent<BoxCollider>().enabled = true;
 		ENinjaScript.pausCheck = false;
+		Time.timeScale = 1;
 		// Shows the banner again, since Start hid it on entering gameplay.
 		MoPubAds.hideBanner(false);
 		Application.LoadLevel("Mainmenu2");

@@ -31,14 +31,14 @@ public class GameTimer:MonoBehaviour{
 	private Rect timebar_rect ;
 	
 	/// <summary>
-	/// Loads the textures in the constructor, so the Resources paths must exist before the
-	/// component is created.
+	/// Loads the textures in Awake, as Unity allows no resource loading in a component's
+	/// constructor.
 	/// </summary>
-	public GameTimer(){
+	void Awake(){
 		texture_gameplay_timebar_clock = (Texture2D) Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
 		texture_gameplay_timebar = (Texture2D) Resources.Load ("GamePlay/timebar", typeof(Texture2D));
 		texture_gameplay_timerbar_back = (Texture2D) Resources.Load ("GamePlay/timebar_back", typeof(Texture2D));
-		timebar_rect = new Rect (Utils.getX(525), Utils.getY(25), Utils.getX(texture_gameplay_timebar.width), Utils.getX(texture_gameplay_timebar.height));
+		timebar_rect = new Rect (Utils.getX(525), Utils.getY(25), Utils.getX(texture_gameplay_timebar.width), Utils.getY(texture_gameplay_timebar.height));
 	}
 	
 	// method which resets the start time to the current time
@@ -116,9 +116,11 @@ public class GameTimer:MonoBehaviour{
 	public void Increment(float t){
 		start = start + t;
 		// Adding time moves start later, so less time has elapsed. If start would move past now,
-		// the whole timer resets, and reset also clears isStarted.
+		// the whole timer resets, and a started timer goes on running from there.
 		if(start > Time.timeSinceLevelLoad){
+			bool wasStarted = isStarted;
 			reset();
+			isStarted = wasStarted;
 		}
 	}
 	

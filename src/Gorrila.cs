@@ -213,7 +213,7 @@ public class Gorrila : MonoBehaviour
 		if(Physics.Raycast(startpoint, transform.TransformDirection(Vector3.forward), out hit, 18))
 		{
 			// Both tags cannot match at once, so only the second branch can set the flag on a hit.
-			// A hit on anything else leaves the previous value in place.
+			// A hit on anything else clears it.
 			if(hit.transform.tag == "shield" && hit.transform.tag == "hunt")
 			{
 				aimPointOnTarget = true;
@@ -225,7 +225,8 @@ public class Gorrila : MonoBehaviour
 				return true;
 				
 				
-			}
+			}else
+				aimPointOnTarget = false;
 		}else
 		{
 			aimPointOnTarget = false;

@@ -166,14 +166,14 @@ public class GorrilaCollisionScript : MonoBehaviour {
 
 				StartCoroutine (GameOver ());
 		}
-		// While a ninja animation plays, the health bar shrinks by 0.2 per second, frame-rate
-		// scaled. At 60 fps each contact frame takes about 0.0033.
+		// Each contact with a ninja's sword, while that ninja's animation plays, takes 0.2 off the
+		// health bar.
 		if (collision.collider.tag == "ENinja") {
 			foreach (var NinjaAnimation in EnemyNinja) {
 
-						if (PlayerHealth.transform.localScale.x >= 0.01f && NinjaAnimation.animation.isPlaying) {
+						if (PlayerHealth.transform.localScale.x >= 0.01f && NinjaAnimation.animation.isPlaying && collision.collider.transform.IsChildOf (NinjaAnimation.transform)) {
 								GameObject Blood_Point = Instantiate (Blood, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
-								PlayerHealth.transform.localScale = new Vector3 (PlayerHealth.transform.localScale.x - 0.2f * Time.deltaTime, PlayerHealth.transform.localScale.y, PlayerHealth.transform.localScale.z);
+								PlayerHealth.transform.localScale = new Vector3 (PlayerHealth.transform.localScale.x - 0.2f, PlayerHealth.transform.localScale.y, PlayerHealth.transform.localScale.z);
 								Destroy (Blood_Point, 0.1f);
 						}
 						// At or below 0.01 the player dies. The ninja is untagged so later

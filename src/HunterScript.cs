@@ -89,11 +89,11 @@ public class HunterScript : MonoBehaviour {
 				
 				if (dist < 11f) {
 					Debug.Log("Near");	
+					// The attack starts by name when the player comes in range, so the
+					// string StopCoroutine below stops it when the player leaves.
+					if(!Hunter_Bool) StartCoroutine("Hunter_Attack");
 					Hunter_Bool=true;
 					gameObject.transform.LookAt(Gorrila_Object.transform);
-					// A new coroutine is started on every near frame. The string StopCoroutine
-					// does not stop these, because they were started by method call.
-					StartCoroutine(Hunter_Attack());
 				} else {
 					Debug.Log("Far");
 					Hunter_Bool=false;

@@ -445,7 +445,7 @@ public class NewObjeciveScript : MonoBehaviour {
 			}
 		     objective_chek = 0;
 		objectivesDialouge.SetActive(true);
-		player.GetComponent<Gorrila>().enabled = true;
+		player.GetComponent<Gorrila>().enabled = false;
 		}
 		
 	}

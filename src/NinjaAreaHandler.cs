@@ -83,10 +83,11 @@ public class NinjaAreaHandler : MonoBehaviour {
             }
 
         }
-        if (stayy)
+        if (stayy && OtherTrigger.gameObject.collider.tag == "Ninja")
         {
-            // The turn is skipped while ENinjaScript.hello is set, and exit checks the same flag,
-            // so the camera returns to where it started only if hello has not changed in between.
+            // Only a "Ninja" turns the camera, as only a "Ninja" exit turns it back. The turn is
+            // skipped while ENinjaScript.hello is set, and exit checks the same flag, so the camera
+            // returns to where it started only if hello has not changed in between.
             if(!ENinjaScript.hello)
             SmoothFollowToLOOkAt.transform.Rotate(new Vector3(0,290,0));
             stayy = false;

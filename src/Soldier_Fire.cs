@@ -26,14 +26,14 @@ public class Soldier_Fire : MonoBehaviour {
 	void Update () {
 		distance_player = Vector3.Distance(this.gameObject.transform.position, Wolf_.gameObject.transform.position);
 		// Every frame in range, while the wolf is not running, starts another Delay. Chek lets
-		// only the first of them fire.
+		// only the first of them fire; leaving range or running stops the pending ones.
 		if(distance_player<radius_player && !Wolf_.animation.IsPlaying("Run"))
 		{
-			StartCoroutine(Delay());
+			StartCoroutine("Delay");
 		}
 		else
 		{
-			StopCoroutine(Delay());
+			StopCoroutine("Delay");
 		}
 	}
 

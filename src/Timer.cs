@@ -69,13 +69,17 @@ public class Timer : MonoBehaviour {
 
     /// <summary>
     /// Moving start forward shortens elapsed time. If start passes the current time, the timer
-    /// resets and is no longer started.
+    /// resets, and a started timer goes on running from there.
     /// </summary>
     public void Increment(float t)
     {
         start += t;
         if (start > Time.timeSinceLevelLoad)
+        {
+            bool wasStarted = isStarted;
             reset();
+            isStarted = wasStarted;
+        }
     }
 
     public void Decrement(float t)

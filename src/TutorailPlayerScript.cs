@@ -15,7 +15,7 @@ public class TutorailPlayerScript : MonoBehaviour {
 			AimBtuuon.SetActive (true);
 			other.collider.gameObject.SetActive (false);
 			AimAttckButton.GetComponent<BoxCollider>().enabled=true;
-			Joystick.GetComponent<Transform>().rotation=new Quaternion(0,0,0,0);
+			Joystick.GetComponent<Transform>().rotation=Quaternion.identity;
 			Joystick.GetComponent<Transform>().localPosition=new Vector3(0,0,0);
 			Joystick.GetComponent<JoyStick>().enabled=false;
 		}

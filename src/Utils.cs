@@ -92,7 +92,7 @@ public class Utils {
 	public static float getMultiObjectY(Transform obj)
 	{
 			float prevScaleY = obj.localScale.y;
-			float scaley =	prevScaleY * (960f/640f)*((float)Screen.width/(float)Screen.height);
+			float scaley =	prevScaleY * (960f/640f)*((float)Screen.height/(float)Screen.width);
 			return scaley;
 			
 	}

@@ -15,7 +15,7 @@ public class Way_Points : MonoBehaviour {
 	bool follow=true;
 	
 	
-	void start(){
+	void Start(){
 		
 	
 		

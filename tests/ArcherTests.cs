@@ -40,6 +40,11 @@ public class ArcherTests : GameTest {
 		O("Tiger").transform.position = new Vector3(-15, 0, 8);
 		Host.Step();
 		Assert.Equal("red", aim.sprite.name);
+		O("Tiger").transform.position = new Vector3(20, 0, -14);
+		Host.Step();
+		Assert.Equal("green", aim.sprite.name);
+		O("Tiger").transform.position = new Vector3(-15, 0, 8);
+		Host.Step();
 		O("Tiger").transform.position = new Vector3(-60, 0, -60);
 		Host.Step();
 		Assert.Equal("green", aim.sprite.name);

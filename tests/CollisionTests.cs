@@ -74,12 +74,15 @@ public class CollisionTests : GameTest {
 	[Fact]
 	public void NinjaSwordDrainsHealthToDeath() {
 		Play();
-		GameObject ninja = O("EnemyNinja"), health = O("PlayerHealth");
+		GameObject ninja = O("EnemyNinja"), health = O("PlayerHealth"), other = new GameObject("OtherNinja");
+		other.AddComponent<Animation>().Play("S_1H_sword_thrust");
+		Archer.GetComponent<GorrilaCollisionScript>().EnemyNinja = new[] { ninja, other };
+		Host.Hit(Archer, O("EnemySword"));
+		Assert.Equal(1, health.transform.localScale.x);
 		ninja.animation.Play("S_1H_sword_thrust");
 		Host.Hit(Archer, O("EnemySword"));
-		Assert.Equal(1 - 0.2f * Host.Frame, health.transform.localScale.x, 5);
-		health.transform.localScale = new Vector3(0.005f, 1, 1);
-		Host.Hit(Archer, O("EnemySword"));
+		Assert.Equal(0.8f, health.transform.localScale.x, 5);
+		for (int i = 0; i < 4; i++) Host.Hit(Archer, O("EnemySword"));
 		Assert.False(O("FightButton").GetComponent<DialogButton>().enabled);
 		Assert.True(Playing("archer_LOD1", "S_Die_fall_backward") && Playing("EnemyNinja", "S_Bowing"));
 		Assert.Equal("Untagged", ninja.tag);

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,9 +9,11 @@ public class EnemyTests : GameTest {
 	public void NinjaInRangeAttacksAndThrowsShurikens() {
 		ENinjaScript.pausCheck = false;
 		Play();
+		GameObject far = (GameObject)Object.Instantiate(O("EnemyNinja"), new Vector3(-15, 0, 45), Quaternion.identity);
 		O("Tiger").transform.position = new Vector3(-15, 0, 8.5f);
 		Host.Step();
 		Assert.True(Playing("EnemyNinja", "S_2W_R_swing_right"));
+		Assert.False(far.animation.isPlaying);
 		Assert.Contains("ninjaShout", O("EnemyNinja").audio.played);
 		Assert.Contains("shuriken", Archer.audio.played);
 		Host.Run(0.5f);
@@ -34,7 +38,10 @@ public class EnemyTests : GameTest {
 	[Fact]
 	public void ZoneFightDrainsTheNinjaToASlowMotionDeath() {
 		Play();
+		Host.Hit(O("NinjaArea"), O("Coffin_Box"));
+		Assert.Equal(0, O("CameraRig").transform.localEulerAngles.y, 3);
 		Host.Hit(O("NinjaArea"), Archer);
+		Assert.Equal(290, O("CameraRig").transform.localEulerAngles.y, 3);
 		Assert.True(O("FightButton").activeSelf && O("EnemyHealth").activeSelf && O("PlayerHealthbg").activeSelf);
 		Assert.False(O("JumpButton").activeSelf);
 		Assert.True(O("PlayerSword").GetComponent<MeshCollider>().enabled);
@@ -55,16 +62,24 @@ public class EnemyTests : GameTest {
 
 	[Fact]
 	public void HunterKillsTheArcherWithinElevenAfterFourSeconds() {
+		var logged = new List<string>();
+		Host.Print = logged.Add;
 		Play();
-		O("Tiger").transform.position = new Vector3(0, 0, 14);
+		Transform tiger = O("Tiger").transform;
+		tiger.position = new Vector3(0, 0, 14);
+		Host.Run(2);
+		tiger.position = new Vector3(0, 0, 9);
+		Host.Step();
+		tiger.position = new Vector3(0, 0, 14);
 		Host.Run(3.9f);
-		Assert.False(Playing("archer_LOD1", "Death2"));
+		Assert.True(Archer.collider.enabled);
 		Host.Run(0.2f);
 		Assert.True(Playing("archer_LOD1", "Death2"));
 		Assert.True(O("Cam2").camera.enabled && !O("Main Camera").camera.enabled);
 		Assert.False(O("Tiger").GetComponent<Gorrila>().enabled);
 		Assert.True(O("Hunter").GetComponent<Way_Points>().enabled);
 		AssertGameOverAfter(4.9f);
+		Assert.Equal(2, logged.Count(line => line == "8Seconds"));
 	}
 
 	[Fact]
@@ -117,6 +132,13 @@ public class EnemyTests : GameTest {
 		Host.Run(3);
 		Assert.True(Playing("Wolf", "Run"));
 		O("Tiger").transform.position = new Vector3(-60, 0, -60);
+		Transform wolf = O("Wolf").transform;
+		Vector3 inRange = wolf.position;
+		Host.Run(1);
+		wolf.position = new Vector3(60, 0, 60);
+		Host.Run(1.5f);
+		Assert.False(Playing("Wolf", "2LegsDeath"));
+		wolf.position = inRange;
 		Host.Run(2.1f);
 		Assert.True(Playing("Wolf", "2LegsDeath") && Playing("SoldierFire", "FireReady_squat"));
 		Assert.Contains("gunShot", O("SoldierFire").audio.played);

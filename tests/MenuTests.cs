@@ -26,7 +26,7 @@ public class MenuTests : GameTest {
 	public void PauseShowsTheDialogOnlyInPlayOrOnLevelZero() {
 		Open("GamePlay", 2);
 		Click("PauseButton");
-		Assert.False(O("JoystickArea").activeSelf);
+		Assert.True(O("JoystickArea").activeSelf && O("archer_LOD1").collider.enabled && GamePlay.viewChek);
 		Assert.False(O("PauseDialog").activeSelf);
 		Assert.Equal(0, GamePlay.time_chek);
 		Host.Reset();
@@ -44,9 +44,11 @@ public class MenuTests : GameTest {
 		Assert.Equal(new[] { "GamePlay" }, Host.Loads);
 		Assert.False(ENinjaScript.pausCheck);
 		Click("PlayButton");
+		Click("KillButton");
 		Click("PauseButton");
 		Click("MainMenuButton");
 		Assert.Equal(new[] { "GamePlay", "Mainmenu2" }, Host.Loads);
+		Assert.Equal(1, Time.timeScale);
 		Assert.NotNull(O("MenuArcher"));
 	}
 

@@ -6,7 +6,12 @@ using Xunit;
 public class PartsTests : GameTest {
 	[Fact]
 	public void AnimalWalksItsPathWrapsAndTakesNewPaths() {
-		Open("GamePlay");
+		PlayerPrefs.SetInt("Level", 1);
+		Scenes.Build("GamePlay");
+		Way_Points gorilla = O("Gorilla").GetComponent<Way_Points>();
+		gorilla.objectToMoveTowards = O("GorillaNode2").transform;
+		Host.Step();
+		Assert.Equal(2, gorilla.currentNodeIndex);
 		Way_Points lion = O("LION").GetComponent<Way_Points>();
 		Host.Run(2.2f);
 		Assert.True(Playing("LION", "run") && Playing("Fox", "run_fast") && Playing("Wolf", "Run"));
@@ -58,6 +63,9 @@ public class PartsTests : GameTest {
 		timer.StartTime();
 		Host.Run(5);
 		Assert.Equal(200, GUI.drawn[1].Key.width, 0);
+		timer.Increment(10);
+		Host.Run(5);
+		Assert.Equal(200, GUI.drawn[1].Key.width, 0);
 	}
 
 	[Fact]
@@ -81,6 +89,9 @@ public class PartsTests : GameTest {
 		Host.Run(1);
 		Assert.Equal(4, timer.GetElapsedTime());
 		Assert.True(timer.Toggle());
+		timer.Increment(10);
+		Host.Run(1);
+		Assert.Equal(1, timer.GetElapsedTime());
 	}
 
 	[Fact]
@@ -94,7 +105,7 @@ public class PartsTests : GameTest {
 		Assert.Equal(4, Utils.getMultiObjPosX(3), 3);
 		Transform t = new GameObject("Sign").transform;
 		t.localPosition = new Vector3(3, 1, 0);
-		Assert.Equal(3, Utils.getMultiObjectY(t), 3);
+		Assert.Equal(0.75f, Utils.getMultiObjectY(t), 3);
 		Utils.makeMultiresObject(t);
 		Assert.Equal(new Vector3(4, 1, 0), t.localPosition);
 		Assert.Equal(4f / 3, t.localScale.x, 3);

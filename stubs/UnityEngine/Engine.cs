@@ -9,7 +9,7 @@ using System.Linq;
 namespace UnityEngine {
 
 	public enum KeyCode { Space, Escape, UpArrow, DownArrow, A }
-	public enum TouchPhase { Began, Moved, Ended }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum QueueMode { CompleteOthers, PlayNow }

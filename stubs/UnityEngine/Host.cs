@@ -103,8 +103,8 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: Start, OnMouseDown, Update, coroutines, OnGUI, animation time, rigidbody motion,
-		/// trigger stays, due destroys, then a pending level load.
+		/// One frame: Awake, Start, OnMouseDown, Update, coroutines, OnGUI, animation time, rigidbody
+		/// motion, trigger stays, due destroys, then a pending level load.
 		/// </summary>
 		public static void Step() {
 			frameCount++;
@@ -119,6 +119,11 @@ namespace UnityEngine {
 			touches = nextTouches;
 			nextTouches = new List<Touch>();
 
+			foreach (MonoBehaviour b in Scene().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+				if (!b.awoken) {
+					b.awoken = true;
+					Send(b, "Awake");
+				}
 			foreach (Behaviour b in Running())
 				if (!b.started && b.Running) {
 					b.started = true;

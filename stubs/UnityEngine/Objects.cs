@@ -152,7 +152,7 @@ namespace UnityEngine {
 
 	public class Behaviour : Component {
 		bool isEnabled = true;
-		internal bool started;
+		internal bool started, awoken;
 
 		public bool enabled {
 			get { return isEnabled; }
@@ -168,22 +168,32 @@ namespace UnityEngine {
 
 		internal override Component Clone() {
 			var copy = (Behaviour)base.Clone();
-			copy.started = false;
+			copy.started = copy.awoken = false;
 			return copy;
 		}
 	}
 
 	public class MonoBehaviour : Behaviour {
 		/// <summary>Runs the routine to its first yield now, then on in each frame's coroutine pass.</summary>
-		public Coroutine StartCoroutine(IEnumerator routine) {
-			var c = new Coroutine { routine = routine, owner = this };
+		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+
+		/// <summary>Starts this behaviour's coroutine method of that name, so StopCoroutine(name) can stop it.</summary>
+		public Coroutine StartCoroutine(string methodName) {
+			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			return StartCoroutine((IEnumerator)m.Invoke(this, null), methodName);
+		}
+
+		Coroutine StartCoroutine(IEnumerator routine, string methodName) {
+			var c = new Coroutine { routine = routine, owner = this, methodName = methodName };
 			Host.coroutines.Add(c);
 			Host.Resume(c);
 			return c;
 		}
 
-		/// <summary>Stops only coroutines started by name, and none are.</summary>
-		public void StopCoroutine(string methodName) { }
+		/// <summary>Stops this behaviour's coroutines that were started by that name.</summary>
+		public void StopCoroutine(string methodName) {
+			foreach (Coroutine c in Host.coroutines) if (c.owner == this && c.methodName == methodName) c.done = true;
+		}
 
 		public void StopCoroutine(IEnumerator routine) {
 			foreach (Coroutine c in Host.coroutines) if (c.routine == routine) c.done = true;
@@ -193,6 +203,7 @@ namespace UnityEngine {
 	public sealed class Coroutine {
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
+		internal string methodName;
 		internal double wakeAt;
 		internal int frame;
 		internal bool done;
@@ -251,6 +262,9 @@ namespace UnityEngine {
 
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+		/// <summary>True for the parent itself and for any transform below it.</summary>
+		public bool IsChildOf(Transform parent) { return this == parent || this.parent != null && this.parent.IsChildOf(parent); }
 
 		public void LookAt(Transform target) {
 			Vector3 to = target.position - position;
