@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4, 5, 6 and 16: moving and aiming the archer, the bow, the start position.</summary>
+/// <summary>Moving and aiming the archer, the bow, the start position.</summary>
 public class ArcherTests : GameTest {
 	[Fact]
 	public void DraggingTheJoystickRunsWalksAndTurns() {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 and 9: what the archer runs into.</summary>
+/// <summary>What the archer runs into.</summary>
 public class CollisionTests : GameTest {
 	[Fact]
 	public void NewHurdleHitPlaysSoundsScoresAndPopsUp() {

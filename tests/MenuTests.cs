@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 and 21: the pause menu, the banner and analytics; the buttons they rest on.</summary>
+/// <summary>The pause menu, the banner and analytics; the buttons they rest on.</summary>
 public class MenuTests : GameTest {
 	[Fact]
 	public void PauseHidesTheControlsAndResumeRestoresThem() {

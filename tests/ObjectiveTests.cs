@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 3: the briefing, the objective icons and level completion.</summary>
+/// <summary>The briefing, the objective icons and level completion.</summary>
 public class ObjectiveTests : GameTest {
 	[Fact]
 	public void BriefingPlayCountAndComplete() {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14, 15, 17, 19 and 20: waypoints, the health bar, timers, screen scaling, small components.</summary>
+/// <summary>Waypoints, the health bar, timers, screen scaling, small components.</summary>
 public class PartsTests : GameTest {
 	[Fact]
 	public void AnimalWalksItsPathWrapsAndTakesNewPaths() {

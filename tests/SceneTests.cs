@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2 and 18: the intro cut-scene, the tutorial and the main menu.</summary>
+/// <summary>The intro cut-scene, the tutorial and the main menu.</summary>
 public class SceneTests : GameTest {
 	[Fact]
 	public void IntroTigerAttacksHissesThenLoadsGamePlay() {
