@@ -77,7 +77,7 @@ public class GamePlay : MonoBehaviour {
 	public GameObject SpawnerPoint;
 	
 	
-	private JoyStick MoveJoysticK;
+	private JoyStick moveJoyStick;
 	
 	void OnApplicationQuit() {
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer){
@@ -107,7 +107,7 @@ public class GamePlay : MonoBehaviour {
 		time_chek = 0;
 		GamePlay.viewChek = true;
 		GamePlay.AimChek = true;
-		MoveJoysticK = joyStick.GetComponent<JoyStick>();
+		moveJoyStick = joyStick.GetComponent<JoyStick>();
 		// This is a static event, so the handler is removed again in OnDisable; otherwise a
 		// reloaded scene would still call into this destroyed instance.
 		GorrilaCollisionScript.GoatCollisionWithObjectType_+=goatCollidedWithObjectType;	
@@ -118,7 +118,7 @@ public class GamePlay : MonoBehaviour {
 		resumeButton.GetComponent<DialogButton>().TouchDown_Click_Event+=resumeButtonAction;
 		mainMenuButton.GetComponent<DialogButton>().TouchDown_Click_Event+=mainMenuButtonAction;
 		
-		AimAttackButton.GetComponent<DialogButton>().TouchDown_Click_Event+=AttackCutton_Click_Event;
+		AimAttackButton.GetComponent<DialogButton>().TouchDown_Click_Event+=AimAttackButton_Click_Event;
 		BowButton.GetComponent<DialogButton>().TouchDown_Click_Event+=BowButton_Click_Event;
 		
 			
@@ -144,16 +144,16 @@ public class GamePlay : MonoBehaviour {
 		{
 			GameObject.Find("archer_LOD1").GetComponent<AudioSource>().audio.PlayOneShot(BowSound);
 			goat.animation.Play("attack_forwardshootreload");
-			GameObject obj1 = Instantiate(Arrow,SpawnerPoint.transform.position,SpawnerPoint.transform.rotation) as GameObject;	
+			GameObject arrow = Instantiate(Arrow,SpawnerPoint.transform.position,SpawnerPoint.transform.rotation) as GameObject;	
 			// The arrow is destroyed 0.9 seconds after it spawns, whether it hits anything or not.
-			Destroy(obj1,0.9f); 
+			Destroy(arrow,0.9f); 
 			// Locks movement and the bow button for one second so shots cannot be fired faster
 			// than that.
 			StartCoroutine(ArcherContolRoutine());
 		}
 
 	}
-	void AttackCutton_Click_Event (GameObject obj)
+	void AimAttackButton_Click_Event (GameObject obj)
 	{
 		if(viewChek)
 		{
@@ -161,8 +161,7 @@ public class GamePlay : MonoBehaviour {
 			// controls and cameras fall out of step.
 			if(ArcherCameraSwitch)
 			{
-				JoyStick joyStickObject =joyStick.GetComponent<JoyStick>();
-				joyStickObject.joystickEnabled = false;
+				moveJoyStick.joystickEnabled = false;
 				joyStickArea.SetActive(false);
 				player.GetComponent<archerJoyStickControl>().enabled = true;
 				ArcherjoyStickArea.SetActive(true);
@@ -176,12 +175,11 @@ public class GamePlay : MonoBehaviour {
 				mapCamera.SetActive(false);
 				// Recentres the movement joystick so a held direction does not carry over into the
 				// aiming view.
-				MoveJoysticK.transform.localPosition = new Vector3(0,0,0);
+				moveJoyStick.transform.localPosition = Vector3.zero;
 			}
 			else
 			{
-				JoyStick joyStickObject =joyStick.GetComponent<JoyStick>();
-				joyStickObject.joystickEnabled = true;
+				moveJoyStick.joystickEnabled = true;
 				joyStickArea.SetActive(true);
 				player.GetComponent<archerJoyStickControl>().enabled = false;
 				ArcherjoyStickArea.SetActive(false);
@@ -202,12 +200,11 @@ public class GamePlay : MonoBehaviour {
 
 	void Update () {
 		
-		// Keyboard shortcuts that repeat the two branches of AttackCutton_Click_Event; a change to
-		// one must be copied to the other.
+		// Keyboard shortcuts that repeat the two branches of AimAttackButton_Click_Event; a change
+		// to one must be copied to the other.
 		if(Input.GetKeyDown(KeyCode.UpArrow))
 		{
-			JoyStick joyStickObject =joyStick.GetComponent<JoyStick>();
-			joyStickObject.joystickEnabled = false;
+			moveJoyStick.joystickEnabled = false;
 			joyStickArea.SetActive(false);
 			player.GetComponent<archerJoyStickControl>().enabled = true;
 			ArcherjoyStickArea.SetActive(true);
@@ -218,13 +215,12 @@ public class GamePlay : MonoBehaviour {
 			JumpButton.SetActive(false); 
 			BowButton.SetActive(true);
 			mapCamera.SetActive(false);
-			MoveJoysticK.transform.localPosition = new Vector3(0,0,0);
+			moveJoyStick.transform.localPosition = Vector3.zero;
 		}
 		
 		if(Input.GetKeyDown(KeyCode.DownArrow))
 		{
-			JoyStick joyStickObject =joyStick.GetComponent<JoyStick>();
-			joyStickObject.joystickEnabled = true;
+			moveJoyStick.joystickEnabled = true;
 			joyStickArea.SetActive(true);
 			player.GetComponent<archerJoyStickControl>().enabled = false;
 			ArcherjoyStickArea.SetActive(false);
@@ -289,15 +285,13 @@ public class GamePlay : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("Level") == 0){
 			time_chek = 1;
-			JoyStick joyStickObject =joyStick.GetComponent<JoyStick>();
-			joyStickObject.joystickEnabled = false;
+			moveJoyStick.joystickEnabled = false;
 			pauseDialouge.SetActive(true);
 			gamePaused = true;
 			pauseButton.SetActive(false);
 		}else if(NewObjeciveScript.objective_chek == 1 ){
 			time_chek = 1;
-			JoyStick joyStickObject =joyStick.GetComponent<JoyStick>();
-			joyStickObject.joystickEnabled = false;
+			moveJoyStick.joystickEnabled = false;
 			pauseDialouge.SetActive(true);
 			gamePaused = true;
 			pauseButton.SetActive(false);
@@ -326,8 +320,7 @@ public class GamePlay : MonoBehaviour {
 			mapCamera.SetActive(true);
 		}
 		time_chek = 0;
-		JoyStick joyStickObject =joyStick.GetComponent<JoyStick>();
-		joyStickObject.joystickEnabled = ArcherCameraSwitch;
+		moveJoyStick.joystickEnabled = ArcherCameraSwitch;
 		pauseDialouge.SetActive(false);
 		gamePaused = false;
 		pauseButton.SetActive(true);
@@ -400,9 +393,9 @@ public class GamePlay : MonoBehaviour {
 	private	AudioClip returnClipForCollisionObject(GameObject obj){
 		// Matches on the object's name rather than its tag, so renaming a scene object silences
 		// its sound.
-		string tag = obj.transform.name;
+		string objectName = obj.transform.name;
 		AudioClip returnClip = null;
-		switch (tag) {
+		switch (objectName) {
 		case "Deer":
 			returnClip = deerSound;
 			break;
