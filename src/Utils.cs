@@ -5,9 +5,7 @@ public class Utils {
 		
 	public static  float getX(float valX)
 	{
-			float temp = ((valX)/960f)*100f; 
-			
-			return (temp/100f)*Screen.width;	
+			return valX/960f*Screen.width;	
 		
 
 	
@@ -16,9 +14,7 @@ public class Utils {
 	
 	public static  float getY (float valY)
 	{
-			float temp = ((valY)/640f)*100f; 
-
-			return (temp/100f)*Screen.height;	
+			return valY/640f*Screen.height;	
 		
 
 		
@@ -37,8 +33,7 @@ public class Utils {
 	
 	public static float percX (float valX)
 	{
-		float temp = ((valX)/960f)*100f; 
-		return (temp/100f)*Screen.width;	
+		return valX/960f*Screen.width;	
 		
 	}
 	
@@ -51,8 +46,7 @@ public class Utils {
 		
 		
 		
-		float temp = ((valY)/640f)*100f; 
-		return (temp/100f)*Screen.height;	
+		return valY/640f*Screen.height;	
 		 
 	
 		
@@ -62,7 +56,7 @@ public class Utils {
 	public static Vector3 getVector3 (Vector3 vect)
 	{
 		
-		vect.x = vect.x * (640f/960f)*((float)Screen.width/(float)Screen.height);
+		vect.x = vect.x * (640f/960f)*((float)Screen.width/Screen.height);
 		return vect;
 		
 	}
@@ -70,12 +64,9 @@ public class Utils {
 	
 	public static void makeMultiresObject (Transform obj)
 		{
-			float prevScaleX = obj.localScale.x;
-			float prevScaleY = obj.localScale.y;
-			float scalex =	prevScaleX * (640f/960f)*((float)Screen.width/(float)Screen.height);
-			float scaley =	prevScaleY * (960f/640f)*((float)Screen.width/(float)Screen.height);
+			float scalex =	obj.localScale.x * (640f/960f)*((float)Screen.width/Screen.height);
 			obj.localScale = new Vector3(scalex, obj.localScale.y, obj.localScale.z);
-			float posX = obj.localPosition.x  *(640f/960f)*((float)Screen.width/(float)Screen.height);
+			float posX = obj.localPosition.x  *(640f/960f)*((float)Screen.width/Screen.height);
 
 			obj.localPosition = new Vector3(posX, obj.localPosition.y, obj.localPosition.z);
 			
@@ -83,26 +74,20 @@ public class Utils {
 	
 	public static float getMultiObjectX(Transform obj)
 	{
-			float prevScaleX = obj.localScale.x;
-			float scalex =	prevScaleX * (640f/960f)*((float)Screen.width/(float)Screen.height);
-			return scalex;
+			return obj.localScale.x * (640f/960f)*((float)Screen.width/Screen.height);
 			
 	}	
 	
 	public static float getMultiObjectY(Transform obj)
 	{
-			float prevScaleY = obj.localScale.y;
-			float scaley =	prevScaleY * (960f/640f)*((float)Screen.height/(float)Screen.width);
-			return scaley;
+			return obj.localScale.y * (960f/640f)*((float)Screen.height/Screen.width);
 			
 	}
 	
 	public static float getMultiObjPosX(float x)
 	{
 			
-			float posX = x  *(640f/960f)*((float)Screen.width/(float)Screen.height);
-			
-			return posX;
+			return x  *(640f/960f)*((float)Screen.width/Screen.height);
 			
 	}
 	
