@@ -26,10 +26,10 @@ public class ENinjaScript : MonoBehaviour {
 	private bool animWait = true;
 	private bool soundWait = true;
 	/// <summary>
-	/// Static and reset in every Start, so the camera turn in desObj happens only once until an
-	/// enemy is started again.
+	/// Static and reset in every Start, so the camera turn in endSlowMotion happens only once until
+	/// an enemy is started again.
 	/// </summary>
-	public static bool hello;
+	public static bool cameraTurned;
 
 	public AudioSource audioScorceGmObj; 
 	public AudioClip[] ninClip;
@@ -45,11 +45,11 @@ public class ENinjaScript : MonoBehaviour {
 	{	
 		// Bit mask for OverlapSphere, so only colliders on NinjaLayer are found.
 		enemyLayer = 1 << LayerMask.NameToLayer("NinjaLayer");
-		hello = false;
+		cameraTurned = false;
 		shukrinChk = true;
-		foreach(GameObject weapns in Enemyweapons)
+		foreach(GameObject weapon in Enemyweapons)
 		{
-			weapns.GetComponent<MeshCollider>().enabled = false;
+			weapon.GetComponent<MeshCollider>().enabled = false;
 		}
 		
 		
@@ -90,7 +90,7 @@ public class ENinjaScript : MonoBehaviour {
 						// a 1 s cooldown.
 						if(shukrinChk)
 						{
-							StartCoroutine(shukringenertate());
+							StartCoroutine(throwShuriken());
 						}
 					}
 				}
@@ -102,9 +102,9 @@ public class ENinjaScript : MonoBehaviour {
 	{
 
 		if (soundWait) {
-			int temp2 = Random.Range (0, ninClip.Length);
+			int clipIndex = Random.Range (0, ninClip.Length);
 
-			audioScorceGmObj.PlayOneShot(ninClip [temp2]);
+			audioScorceGmObj.PlayOneShot(ninClip [clipIndex]);
 			soundWait = false;
 		}
 
@@ -113,22 +113,22 @@ public class ENinjaScript : MonoBehaviour {
 		soundWait = true;
 	}
 
-	IEnumerator shukringenertate()
+	IEnumerator throwShuriken()
 	{
 		shukrinChk = false;
 		GameObject.Find ("archer_LOD1").GetComponent<AudioSource> ().audio.PlayOneShot (NinjaShurkinSound);
 		yield return new WaitForSeconds(0.5f);
-		StartCoroutine(shukringenertate2());
+		StartCoroutine(spawnShuriken());
 
 	}
 	
-	IEnumerator shukringenertate2()
+	IEnumerator spawnShuriken()
 	{
-		GameObject clonr1 ;
+		GameObject shuriken ;
 		
-		clonr1 = Instantiate(EShuriken, ESpawnerPoint.transform.position, ESpawnerPoint.transform.rotation ) as GameObject;
+		shuriken = Instantiate(EShuriken, ESpawnerPoint.transform.position, ESpawnerPoint.transform.rotation ) as GameObject;
 		 // The shuriken flies 30 units per second, so it is gone after about 15 units.
-		 Destroy(clonr1 , 0.5f);
+		 Destroy(shuriken , 0.5f);
 		
 		yield return new WaitForSeconds(1.0f);
 		shukrinChk = true;
@@ -161,18 +161,18 @@ public class ENinjaScript : MonoBehaviour {
 			if(EnemyHealth.transform.localScale.x >= 0.01f && PlayerNinja.animation.isPlaying)
 			{
 				EnemyHealth.transform.localScale = new Vector3(EnemyHealth.transform.localScale.x - 2 * Time.deltaTime, EnemyHealth.transform.localScale.y, EnemyHealth.transform.localScale.z);
-				GameObject temp = Instantiate(Blood, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
-				Destroy(temp, 0.3f);
+				GameObject blood = Instantiate(Blood, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+				Destroy(blood, 0.3f);
 			}
 			// The tag check counts a kill and adds score only once per fighter.
 			if(EnemyHealth.transform.localScale.x <= 0.01f && gameObject.tag !="Untagged")
 			{
-				foreach(GameObject weapns in Enemyweapons)
+				foreach(GameObject weapon in Enemyweapons)
 				{
-					weapns.GetComponent<MeshCollider>().enabled = false;
+					weapon.GetComponent<MeshCollider>().enabled = false;
 				}
-				// Slow motion at 0.2 speed for the death; desObj resets it after 2 s of scaled
-				// time, about 10 s of real time.
+				// Slow motion at 0.2 speed for the death; endSlowMotion resets it after 2 s of
+				// scaled time, about 10 s of real time.
 				Time.timeScale = 0.2f;
 				gameObject.animation.Play("S_Die_fall_backward");
 				PlayerNinja.animation.Play("S_Bowing");
@@ -182,26 +182,26 @@ public class ENinjaScript : MonoBehaviour {
 				DisplayTextOnCollision();
 				// Adds 15 to the stored score and saves it at once, so the total survives a scene
 				// reload.
-				PlayerPrefs.SetInt("scoreValue", PlayerPrefs.GetInt("scoreValue") +15);
+				PlayerPrefs.SetInt("scoreValue", PlayerPrefs.GetInt("scoreValue") + score);
 				scoretext.text = PlayerPrefs.GetInt("scoreValue").ToString();
 				PlayerPrefs.Save();
 				gameObject.transform.GetChild (0).gameObject.SetActive(false);
 
-				StartCoroutine(desObj());
+				StartCoroutine(endSlowMotion());
 			}
 			
 		}
 	}
 
-	IEnumerator desObj()
+	IEnumerator endSlowMotion()
 	{
 		yield return new WaitForSeconds(2.0f);
 		Time.timeScale = 1;
-		if(!hello)
+		if(!cameraTurned)
 		{
 			// Turns the camera rig by −290° about y, which is the same as turning it 70°.
 			cameraRotation.transform.Rotate(new Vector3(0 , -290 , 0));
-			hello = true;
+			cameraTurned = true;
 		}
 	}
 	

@@ -29,7 +29,7 @@ public class NinjaAreaHandler : MonoBehaviour {
         "S_arm_kick_right",
         "S_1H_360_Jump_swing"
     };
-    private string[] PlayerAnims1 = new string[]{
+    private string[] AttackAnims = new string[]{
         "attack_idle", "attack_shootreload"
 
                                                 };
@@ -38,15 +38,15 @@ public class NinjaAreaHandler : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        AttackButton.GetComponent<DialogButton>().TouchDown_Click_Event += HandleTouchDown_Click_Event;
+        AttackButton.GetComponent<DialogButton>().TouchDown_Click_Event += AttackButton_Click_Event;
 	}
 
-    void HandleTouchDown_Click_Event(GameObject obj)
+    void AttackButton_Click_Event(GameObject obj)
     {
         // Random.Range with int bounds excludes the upper bound, so index is 0 or 1 for the
-        // two-entry PlayerAnims1.
-        var index = Random.Range(0, PlayerAnims1.Length);
-        PlayerNinja.animation.Play(PlayerAnims1[index]);
+        // two-entry AttackAnims.
+        var index = Random.Range(0, AttackAnims.Length);
+        PlayerNinja.animation.Play(AttackAnims[index]);
     }
 	void Update () {
        
@@ -56,7 +56,7 @@ public class NinjaAreaHandler : MonoBehaviour {
     /// Static and shared by every zone, so the 290° camera turn is applied once on entry and undone
     /// only by OnTriggerExit.
     /// </summary>
-    public static bool stayy = true;
+    public static bool turnOnEntry = true;
     void OnTriggerEnter(Collider OtherTrigger)
     {
         Debug.Log(OtherTrigger.collider.transform.parent.name + " ::::::::::::ONTriggerEnter:::::::::::::::::");
@@ -83,14 +83,14 @@ public class NinjaAreaHandler : MonoBehaviour {
             }
 
         }
-        if (stayy && OtherTrigger.gameObject.collider.tag == "Ninja")
+        if (turnOnEntry && OtherTrigger.gameObject.collider.tag == "Ninja")
         {
             // Only a "Ninja" turns the camera, as only a "Ninja" exit turns it back. The turn is
-            // skipped while ENinjaScript.hello is set, and exit checks the same flag, so the camera
-            // returns to where it started only if hello has not changed in between.
-            if(!ENinjaScript.hello)
+            // skipped while ENinjaScript.cameraTurned is set, and exit checks the same flag, so the
+            // camera returns to where it started only if cameraTurned has not changed in between.
+            if(!ENinjaScript.cameraTurned)
             SmoothFollowToLOOkAt.transform.Rotate(new Vector3(0,290,0));
-            stayy = false;
+            turnOnEntry = false;
         }
     }
     void OnTriggerStay(Collider OtherTrigger)
@@ -127,9 +127,9 @@ public class NinjaAreaHandler : MonoBehaviour {
         Debug.Log(OtherTrigger.collider.tag + " ::::::::::::ONTriggerExit:::::::::::::::::");
         if (OtherTrigger.gameObject.collider.tag == "Ninja")
         {
-            if(!ENinjaScript.hello)
+            if(!ENinjaScript.cameraTurned)
             SmoothFollowToLOOkAt.transform.Rotate(new Vector3(0, -290, 0));
-            stayy = true;
+            turnOnEntry = true;
             EnemyHealth.SetActive(false); 
                 PlayerHealth.SetActive(false);
                 EnemyHealthbg.SetActive(false);
