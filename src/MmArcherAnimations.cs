@@ -14,25 +14,25 @@ public class MmArcherAnimations : MonoBehaviour {
 		gameObject.animation.PlayQueued("attack_idle1" , QueueMode.PlayNow);
 		gameObject.animation.PlayQueued("attack_forwardshootreload" , QueueMode.CompleteOthers).speed = 1;
 		
-		StartCoroutine(Anims());
+		StartCoroutine(StartShooting());
 	}
 	
-	IEnumerator Anims1()
+	IEnumerator ShootArrows()
 	{
 		// Waits one full shot animation per arrow, so arrows keep coming as long as the object
 		// lives.
 		yield return new WaitForSeconds(gameObject.animation["attack_forwardshootreload"].length);
 		
-		GameObject cloner;
+		GameObject arrow;
 
-		cloner = Instantiate(Arrow, SpawningPOint.transform.position, SpawningPOint.transform.rotation ) as GameObject;
-		 Destroy(cloner , 2.0f);
-		StartCoroutine(Anims1());
+		arrow = Instantiate(Arrow, SpawningPOint.transform.position, SpawningPOint.transform.rotation ) as GameObject;
+		 Destroy(arrow , 2.0f);
+		StartCoroutine(ShootArrows());
 	}
 	
-	IEnumerator Anims()
+	IEnumerator StartShooting()
 	{
 		yield return new WaitForSeconds(0.5f);
-		StartCoroutine(Anims1());
+		StartCoroutine(ShootArrows());
 	}
 }

@@ -15,8 +15,8 @@ public class TutorailPlayerScript : MonoBehaviour {
 			AimBtuuon.SetActive (true);
 			other.collider.gameObject.SetActive (false);
 			AimAttckButton.GetComponent<BoxCollider>().enabled=true;
-			Joystick.GetComponent<Transform>().rotation=Quaternion.identity;
-			Joystick.GetComponent<Transform>().localPosition=new Vector3(0,0,0);
+			Joystick.transform.rotation=Quaternion.identity;
+			Joystick.transform.localPosition=Vector3.zero;
 			Joystick.GetComponent<JoyStick>().enabled=false;
 		}
 		

@@ -49,7 +49,7 @@ public class TutorialScript : MonoBehaviour {
 					hit.collider.gameObject.SetActive(false);
 					JoyTouch.SetActive(true);
 					// The aim attack collider is disabled 0.2 seconds after AimTouch is pressed.
-					StartCoroutine(waitplz());
+					StartCoroutine(disableAimAttackButton());
 				}
 			}
 		}
@@ -75,7 +75,7 @@ public class TutorialScript : MonoBehaviour {
 		
 	}
 	
-	IEnumerator waitplz()
+	IEnumerator disableAimAttackButton()
 	{
 		yield return new WaitForSeconds (0.2f);
 		AimAttckButton.GetComponent<BoxCollider>().enabled=false;

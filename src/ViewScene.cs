@@ -9,8 +9,8 @@ public class ViewScene : MonoBehaviour {
 	void Start () {
 		if (PlayerPrefs.GetInt (GameConstants.remove_Ads_Preference_Tag) !=1) {
 		}
-		StartCoroutine(Delay1());
-		StartCoroutine(Delay());
+		StartCoroutine(TigerAttack());
+		StartCoroutine(PlayPantherSound());
 	}
 	
 	// Update is called once per frame
@@ -22,14 +22,14 @@ public class ViewScene : MonoBehaviour {
 		Application.LoadLevel("GamePlay");
 		}
 	}
-	IEnumerator Delay1()
+	IEnumerator TigerAttack()
 	{
 		yield return new WaitForSeconds(5);
 		// PlayNow starts the attack at once. Hiss2 waits for it to finish.
 		Tiger.animation.PlayQueued("Jump_Attack2",QueueMode.PlayNow);
 		Tiger.animation.PlayQueued("Hiss2",QueueMode.CompleteOthers);
 	}
-	IEnumerator Delay()
+	IEnumerator PlayPantherSound()
 	{
 		yield return new WaitForSeconds(6);
 		Camera.main.audio.PlayOneShot(pantherSound);

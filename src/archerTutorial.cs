@@ -29,18 +29,18 @@ public class archerTutorial : MonoBehaviour
 	{
 		// Gameplay objects stay hidden until tutorialRoutine6 re-enables this same list once the
 		// tutorial ends.
-		foreach(GameObject temp in disableObjects)
+		foreach(GameObject item in disableObjects)
 		{
-			temp.SetActive(false);
+			item.SetActive(false);
 		}
 		helpBtn.GetComponent<BoxCollider>().enabled = false;
 		AimBtn.GetComponent<BoxCollider>().enabled = false;
 		jumpBtn.GetComponent<BoxCollider>().enabled = false;
 		// Each button gets its own handler, so the order of steps follows which button the player
 		// touches.
-		JoystickTouchBtn.GetComponent<DialogButton>().TouchDown_Click_Event += HandleTouchDown_Click_Event;
-		AimBtn.GetComponent<DialogButton>().TouchDown_Click_Event += HandleTouchDown_Click_Event1;
-		BowBtn.GetComponent<DialogButton>().TouchDown_Click_Event += HandleTouchDown_Click_Event2;
+		JoystickTouchBtn.GetComponent<DialogButton>().TouchDown_Click_Event += JoystickTouchBtn_Click_Event;
+		AimBtn.GetComponent<DialogButton>().TouchDown_Click_Event += AimBtn_Click_Event;
+		BowBtn.GetComponent<DialogButton>().TouchDown_Click_Event += BowBtn_Click_Event;
 		StartCoroutine(tutorialRoutine1());	
 	}	
 	
@@ -49,7 +49,7 @@ public class archerTutorial : MonoBehaviour
 	{
 	
 	}
-	void HandleTouchDown_Click_Event (GameObject obj)
+	void JoystickTouchBtn_Click_Event (GameObject obj)
 	{
 		gameObject.animation["run"].wrapMode = WrapMode.Loop;
 		gameObject.animation.Play("run");
@@ -60,12 +60,12 @@ public class archerTutorial : MonoBehaviour
 		StartCoroutine(tutorialRoutine2());
 	}
 	
-	void HandleTouchDown_Click_Event1 (GameObject obj)
+	void AimBtn_Click_Event (GameObject obj)
 	{
 		StartCoroutine(tutorialRoutine4());
 	}
 	
-	void HandleTouchDown_Click_Event2 (GameObject obj)
+	void BowBtn_Click_Event (GameObject obj)
 	{
 		StartCoroutine(tutorialRoutine5());
 		BowBtn.GetComponent<BoxCollider>().enabled = false;
@@ -115,12 +115,12 @@ public class archerTutorial : MonoBehaviour
 		gameObject.animation.Play("attack_shootreload");
 		gameObject.animation["attack_shootreload"].wrapMode = WrapMode.Once;
 		
-		GameObject cloner;
+		GameObject arrow;
 
 		// The tutorial arrow is removed 0.9 s later, before the 1 s wait ends and the tutorial
 		// closes.
-		cloner = Instantiate(tutorialArrow, SpawnerPoint.transform.position, SpawnerPoint.transform.rotation ) as GameObject;
-		 Destroy(cloner , 0.9f);
+		arrow = Instantiate(tutorialArrow, SpawnerPoint.transform.position, SpawnerPoint.transform.rotation ) as GameObject;
+		 Destroy(arrow , 0.9f);
 		
 		
 		yield return new WaitForSeconds(1.0f);
@@ -133,9 +133,9 @@ public class archerTutorial : MonoBehaviour
 		gameObject.animation.Play("alert_idle");
 		yield return new WaitForSeconds(1.0f);
 		
-		foreach(GameObject items in disableObjects)
+		foreach(GameObject item in disableObjects)
 		{
-			items.SetActive(true);
+			item.SetActive(true);
 		}
 		// Hidden after disableObjects come back, so the objective screen replaces the tutorial.
 		tutorialObject.SetActive(false);

@@ -14,11 +14,11 @@ public class spawner : MonoBehaviour {
 		// Debug trigger: pressing A fires one arrow from this position.
 		if(Input.GetKeyDown(KeyCode.A))
 		{
-			GameObject cloner ;
+			GameObject arrow ;
 
-			cloner = Instantiate(Arrow, gameObject.transform.position, gameObject.transform.rotation ) as GameObject;
+			arrow = Instantiate(Arrow, gameObject.transform.position, gameObject.transform.rotation ) as GameObject;
 			 // Removed after half a second whether it hit anything or not.
-			 Destroy(cloner , 0.5f);
+			 Destroy(arrow , 0.5f);
 		}
 		
 	}
