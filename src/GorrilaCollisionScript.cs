@@ -116,7 +116,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 			// fire.
 			if(BuletChek==0){
 
-				GameObject bull=(GameObject)Instantiate (bullet, other.collider.gameObject.transform.GetChild(0).position,other.collider.gameObject.transform.GetChild (0).rotation);
+				Instantiate (bullet, other.collider.gameObject.transform.GetChild(0).position,other.collider.gameObject.transform.GetChild (0).rotation);
 				StartCoroutine (Bullet_Creator ());
 				
 			}
@@ -226,7 +226,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 					
 			if(BuletChek==0){
 				
-				GameObject bull=(GameObject)Instantiate (bullet, collision.collider.gameObject.transform.GetChild(0).position,collision.collider.gameObject.transform.GetChild (0).rotation);
+				Instantiate (bullet, collision.collider.gameObject.transform.GetChild(0).position,collision.collider.gameObject.transform.GetChild (0).rotation);
 				StartCoroutine (Bullet_Creator ());
 					
 			}
@@ -376,7 +376,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 		yield return new WaitForSeconds (2f);
 		cam1.enabled = true;
 		cam2.enabled = false;
-		gameObject.transform.localRotation=Quaternion.Euler(0,0,0);
+		gameObject.transform.localRotation=Quaternion.identity;
 		gameObject.GetComponentInParent<Gorrila>().enabled = true;
 				GameObject.Find ("JumpButton").GetComponent<DialogButton> ().enabled = true;
 				if(PlayerPrefs.GetInt("Level")!=0)

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class HunterScript : MonoBehaviour {
 
-	private int enemyHunter;
+	private int enemyLayer;
 	public GameObject Gorrila_Object;
 	public bool Hunter_Bool;
 	public Camera Cam2;
@@ -22,7 +22,7 @@ public class HunterScript : MonoBehaviour {
 		Animation_Playing=0;
 		Debug.Log ("HunterBool" + Hunter_Bool);
 		// Bit mask for OverlapSphere, so only colliders on that layer are found.
-		enemyHunter = 1 << LayerMask.NameToLayer ("ShipsLayer_Hunter");
+		enemyLayer = 1 << LayerMask.NameToLayer ("ShipsLayer_Hunter");
 	}
 
 	IEnumerator Hunter_Attack(){
@@ -44,8 +44,8 @@ public class HunterScript : MonoBehaviour {
 								Gorrila_Object.animation.Play ("Death2");
 								Gorrila_Object.GetComponent<BoxCollider> ().enabled = false;
 								Animation_Playing = 1;
-								GameObject bld = Instantiate (Blood, Gorrila_Object.transform.position, Gorrila_Object.transform.rotation) as GameObject;
-								Destroy (bld, 1f);
+								GameObject blood = Instantiate (Blood, Gorrila_Object.transform.position, Gorrila_Object.transform.rotation) as GameObject;
+								Destroy (blood, 1f);
 								gameObject.animation.Play ("Run");
 								GetComponent<Way_Points> ().enabled = true;
 								GetComponent<BoxCollider> ().enabled = false;
@@ -79,7 +79,7 @@ public class HunterScript : MonoBehaviour {
 		if (Hunter_Collision_Chek != 1) {
 		// Search radius is 15. The actual trigger distance below is 11, measured to the first
 		// collider only.
-		var enemies = Physics.OverlapSphere (gameObject.transform.position, 15f, enemyHunter);
+		var enemies = Physics.OverlapSphere (gameObject.transform.position, 15f, enemyLayer);
 		Debug.Log("hitColider_Hunter"+enemies.Length);
 		if (enemies.Length>0) {
 				for(int i=0;i<enemies.Length;i++){		

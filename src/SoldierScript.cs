@@ -17,21 +17,21 @@ public class SoldierScript : MonoBehaviour {
 	public AudioClip deadSound;
 	public AudioClip AttackSound;
 	public TextMesh scoretext;
-	public static int a;
+	public static int killMade;
 	public static int soldierHitCounts = 0;
 
 	
 	void Start () {
 		BeetAnimationButton.GetComponent<DialogButton>().TouchDown_Click_Event+= BeetAnimationButtonAction;
 		soldierHitCounts = 0;
-		a = 0;
+		killMade = 0;
 
 	}
 	void BeetAnimationButtonAction(GameObject obj)
 	{
-		// A is static and shared. After one kill sets it to 1, every soldier ignores further
-		// presses until the next scene load clears it in Start.
-		if (SoldierScript.a == 0) {
+		// killMade is static and shared. After one kill sets it to 1, every soldier ignores
+		// further presses until the next scene load clears it in Start.
+		if (SoldierScript.killMade == 0) {
 			
 			pressed = true;
 			this.gameObject.tag = "Untagged";
@@ -71,13 +71,13 @@ public class SoldierScript : MonoBehaviour {
 			DisplayTextOnCollision ();
 			Camera.main.audio.PlayOneShot (deadSound);
 			Camera.main.audio.PlayOneShot (AttackSound);
-			// Adds 15 straight to the saved score. The floating text shows the private score
-			// field, which is also 15.
-			PlayerPrefs.SetInt ("scoreValue", (PlayerPrefs.GetInt ("scoreValue") + 15));
+			// Adds the private score field, 15, straight to the saved score; the floating text
+			// shows the same field.
+			PlayerPrefs.SetInt ("scoreValue", (PlayerPrefs.GetInt ("scoreValue") + score));
 			scoretext.text=PlayerPrefs.GetInt("scoreValue").ToString();
 			PlayerPrefs.Save ();
 			Debug.Log ("ninja Score is : " + PlayerPrefs.GetInt ("scoreValue").ToString ());
-			a = 1;
+			killMade = 1;
 		}
 	}
 	
@@ -97,25 +97,24 @@ public class SoldierScript : MonoBehaviour {
 		BeetAnimationButton.GetComponent<DialogButton> ().enabled = true;
 		GameObject.Find ("JumpButton").renderer.enabled = true;
 		GameObject.Find ("JumpButton").GetComponent<DialogButton> ().enabled = true;
-		Vector3 Pos=new Vector3(0,0,0);
 		// Zeroes the player's local rotation, which undoes the LookAt toward the soldier.
-		GorrilaObject.gameObject.transform.localEulerAngles=Pos;
+		GorrilaObject.gameObject.transform.localEulerAngles=Vector3.zero;
 		if(PlayerPrefs.GetInt("Level")!=0){
 			hintBtn.SetActive (true);
 		}
 	}
 	void DisplayTextOnCollision()
 	{
-		GameObject temp = (GameObject)Instantiate (scoreObject, scoreObject.transform.position, scoreObject.transform.rotation);
-		temp.renderer.enabled = true;
-		TextMesh textTemp = temp.GetComponent<TextMesh> ();
-		textTemp.text = score.ToString ();
+		GameObject popup = (GameObject)Instantiate (scoreObject, scoreObject.transform.position, scoreObject.transform.rotation);
+		popup.renderer.enabled = true;
+		TextMesh popupText = popup.GetComponent<TextMesh> ();
+		popupText.text = score.ToString ();
 		// Pop-up: it grows, drifts right by 0.1 to 0.9 units and up by 1, and fades over one
 		// second. It is destroyed after two seconds.
-		iTween.ScaleTo (temp, iTween.Hash ("x", 0.4f, "y", 0.4f, "time", 0.3f, "easetype", iTween.EaseType.easeOutBack));
-		iTween.MoveTo (temp, iTween.Hash ("x", temp.transform.position.x + UnityEngine.Random.Range (1f, 9f) / 10, "y", temp.transform.position.y + 1f, "time", 1f, "easetype", iTween.EaseType.easeOutBack));
-		iTween.FadeTo (temp, iTween.Hash ("alpha", 0, "time", 1f));
-		Destroy (temp, 2f);
+		iTween.ScaleTo (popup, iTween.Hash ("x", 0.4f, "y", 0.4f, "time", 0.3f, "easetype", iTween.EaseType.easeOutBack));
+		iTween.MoveTo (popup, iTween.Hash ("x", popup.transform.position.x + UnityEngine.Random.Range (1f, 9f) / 10, "y", popup.transform.position.y + 1f, "time", 1f, "easetype", iTween.EaseType.easeOutBack));
+		iTween.FadeTo (popup, iTween.Hash ("alpha", 0, "time", 1f));
+		Destroy (popup, 2f);
 
 	}
 	

@@ -75,15 +75,15 @@ public class Soldier_Fire : MonoBehaviour {
 			chek = 1;
 		
 		Wolf_.animation.Play("2LegsDeath");
-		// Slow motion for the shot. Delay2 sets the time scale back to 1 after its 2 second wait.
+		// Slow motion for the shot. GameOver sets the time scale back to 1 after its 2 second wait.
 		Time.timeScale = 0.7f;
 		Destroy(bulet, 1);
-		StartCoroutine(Delay2());
+		StartCoroutine(GameOver());
 		}
 	}
 	
 
-	IEnumerator Delay2()
+	IEnumerator GameOver()
 	{
 		yield return new WaitForSeconds(2);
 		Time.timeScale = 1;

@@ -47,7 +47,7 @@ public class arrowScript : MonoBehaviour {
 			// fighter kills.
 			if(PlayerPrefs.GetInt("tutorial") == 1)
 			{
-				PlayerPrefs.SetInt("newscoreValue", PlayerPrefs.GetInt("newscoreValue" , 0) +15);
+				PlayerPrefs.SetInt("newscoreValue", PlayerPrefs.GetInt("newscoreValue" , 0) + score);
 				PlayerPrefs.Save();
 				Debug.Log("Gorilaaa :: " +  PlayerPrefs.GetInt("newscoreValue"));
 				GameObject.Find("ScoreText99").GetComponent<TextMesh>().text = PlayerPrefs.GetInt("newscoreValue").ToString();
