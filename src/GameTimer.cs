@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Countdown bar drawn with OnGUI. Its width shrinks by offsetx pixels per unpaused second since
-/// start.
+/// Countdown bar drawn with OnGUI. Its width shrinks by shrinkPerSecond pixels per unpaused second
+/// since start.
 /// </summary>
 public class GameTimer:MonoBehaviour{
 	
@@ -22,7 +22,7 @@ public class GameTimer:MonoBehaviour{
 	
 	private double paused_seconds = -1;
 	
-	private	float offsetx;
+	private	float shrinkPerSecond;
 	
 	public Texture2D texture_gameplay_timebar_clock;
 	public Texture2D texture_gameplay_timebar;
@@ -67,7 +67,7 @@ public class GameTimer:MonoBehaviour{
 		offsetX = Utils.getX(texture_.width) * (offsetX/100);
 		offsetY = Utils.getY(texture_.height) * (offsetY/100);
 		if(!isPaused && isStarted)
-			timebar_rect.width =Utils.getX(texture_gameplay_timebar.width) - (Utils.getX(offsetx)*(float)(Time.timeSinceLevelLoad - start - paused_seconds));
+			timebar_rect.width =Utils.getX(texture_gameplay_timebar.width) - (Utils.getX(shrinkPerSecond)*(float)(Time.timeSinceLevelLoad - start - paused_seconds));
 		GUI.DrawTexture(timebar_rect, texture_ );
 	}
 
@@ -109,7 +109,7 @@ public class GameTimer:MonoBehaviour{
 	public void SetTimeDuration(float t){
 		timeDelay = t;
 		// A duration of zero makes this divide by zero, giving an infinite rate.
-		offsetx = texture_gameplay_timebar.width / timeDelay;
+		shrinkPerSecond = texture_gameplay_timebar.width / timeDelay;
 	}
 	
 	// increment the timer delay time

@@ -107,9 +107,9 @@ public class Gorrila : MonoBehaviour
 			
 			
 		}
-		Vector2 tempSpeed =new Vector2( Mathf.Abs (moveJoystick.GetPosition().x),Mathf.Abs (moveJoystick.GetPosition().y));
+		Vector2 joystickAxes =new Vector2( Mathf.Abs (moveJoystick.GetPosition().x),Mathf.Abs (moveJoystick.GetPosition().y));
 		// Speed follows the larger joystick axis; for example, x 0.3 and y 0.8 at speed 5 give 4.
-		finalSpeed = speed * ((tempSpeed.x > tempSpeed.y )?tempSpeed.x:tempSpeed.y);
+		finalSpeed = speed * ((joystickAxes.x > joystickAxes.y )?joystickAxes.x:joystickAxes.y);
 		
 		// Eases timeScale back to 1 by 0.03 per frame after anything slows it down.
 		if (Time.timeScale < 1)
