@@ -44,7 +44,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 	public TextMesh scoretext2;
 
 	/// <summary>
-	/// Never assigned in the shown code, so it stays null.
+	/// Never assigned, so it stays null.
 	/// </summary>
 	static Dictionary<string, int> ay;
 	

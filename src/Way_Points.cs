@@ -64,20 +64,20 @@ public class Way_Points : MonoBehaviour {
 		if ( follow )
 		{
 			//rotate 
-			float step = turnSpeed*Time.deltaTime ; 
+			float turnStep = turnSpeed*Time.deltaTime ; 
 			
 			// Clamped so a long frame never slerps past the target rotation.
-			step = Mathf.Clamp01 (step);
+			turnStep = Mathf.Clamp01 (turnStep);
 			
-			transform.rotation = Quaternion.Slerp (transform.rotation ,Quaternion.LookRotation (objectToMoveTowards.position-transform.position ), step  ) ;
+			transform.rotation = Quaternion.Slerp (transform.rotation ,Quaternion.LookRotation (objectToMoveTowards.position-transform.position ), turnStep  ) ;
 			
 			//move
-			float step2 = speed*Time.deltaTime; 
+			float moveStep = speed*Time.deltaTime; 
 			
 			// Caps movement at one unit per frame, whatever the speed or frame time.
-			step2 = Mathf.Clamp01 (step2);
+			moveStep = Mathf.Clamp01 (moveStep);
 
-			transform.position += transform.forward *  step2;
+			transform.position += transform.forward *  moveStep;
 			Debug.DrawLine ( transform.position, objectToMoveTowards.position , Color.cyan);
 			
 			// check distance
